@@ -1,5 +1,4 @@
 using System;
-using Types;
 
 /// <summary>
 /// Serializable so Unity and the config loader can fill the public fields; only fields are

@@ -67,6 +67,6 @@ public class DailyTasksPopupView : PopUpView
         Messenger.Broadcast("daily.tasks.opened");
         base.ShowMessage();
         // The dashboard is shown every time the tasks popup opens.
-        app.view.ShowDashboard();
+        app.view.ShowDushboard();
     }
 }

@@ -40,7 +40,7 @@ public class LTBNotifyPopupView : PopUpView
 	void Update()
 	{
 		// Refreshed every frame so the remaining time counts down on screen.
-		_txtTimeRemain.text = SecondsToString.GetString(app.model.LongTermBonusDuration);
+		_txtTimeRemain.text = Utility.SecondsToString(app.model.LongTermBonusDuration);
 	}
 
 	protected override void onClosePressed()

@@ -1,7 +1,4 @@
-using app.sound;
-using app.style;
 using thelab.mvc;
-using thelab.storesystem;
 using UnityEngine;
 
 public class ResetCurrencyIconView : View<Game>

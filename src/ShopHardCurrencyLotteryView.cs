@@ -29,7 +29,7 @@ public class ShopHardCurrencyLotteryView : View<Game>
 
         // Id indexes LotteryHardCurrencyShop; the same entry's HardCurrency is the shown cost and
         // the affordability check.
-        _txtCost.text = DoubleToString.GetString(app.model.LotteryHardCurrencyShop[Id].HardCurrency);
+        _txtCost.text = Big.BigString.ToString(app.model.LotteryHardCurrencyShop[Id].HardCurrency);
 
 
         addListeners();

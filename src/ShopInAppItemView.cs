@@ -3,7 +3,6 @@ using thelab.mvc;
 using UnityEngine;
 using UnityEngine.UI;
 using Localization;
-using UnityEngine.SceneManagement;
 
 public class ShopInAppItemView : View<Game>
 {

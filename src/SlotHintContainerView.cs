@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using thelab.mvc;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
 
 public class SlotHintContainerView : View<Game> {
 

@@ -10,6 +10,7 @@ public class SlotState
     public BigDouble SoftValue;
     public int NumUnits;
     public bool IsActive;
+    public bool Locked;
     public bool IsAutomated;
     public AnimalState Animal;
     

@@ -127,8 +127,8 @@ public class SlotView : View<Game>
 
     void updateActiveState()
     {
-        _ingameActiveStateTr.gameObject.SetActive(app.model.Slots[((int)Id)].Active && !app.model.IsEditModeActive);
-        ActiveStateGO.SetActive(app.model.Slots[((int)Id)].Active && !app.model.IsEditModeActive);
+        _ingameActiveStateTr.gameObject.SetActive(app.model.Slots[((int)Id)].IsActive && !app.model.IsEditModeActive);
+        ActiveStateGO.SetActive(app.model.Slots[((int)Id)].IsActive && !app.model.IsEditModeActive);
 
     }
 
@@ -138,15 +138,15 @@ public class SlotView : View<Game>
         // hidden.
         if(app.model.IsResetSlotsModeActive)
         {
-            _ingameLockedSateTr.gameObject.SetActive(!app.model.Slots[((int)Id)].Active);
+            _ingameLockedSateTr.gameObject.SetActive(!app.model.Slots[((int)Id)].IsActive);
             LockedStateGO.SetActive(false);
         }
         else
         {
-            LockedStateGO.SetActive((app.model.Slots[((int)Id)].Locked || app.model.IsEditModeActive || app.model.IsResetSlotsModeActive) && !app.model.Slots[((int)Id)].Active);
+            LockedStateGO.SetActive((app.model.Slots[((int)Id)].Locked || app.model.IsEditModeActive || app.model.IsResetSlotsModeActive) && !app.model.Slots[((int)Id)].IsActive);
             // The in-game lock also covers inactive slots during the short-term bonus, which the
             // menu lock panel ignores.
-            _ingameLockedSateTr.gameObject.SetActive((app.model.Slots[((int)Id)].Locked && !app.model.Slots[(int)Id].Active) || app.model.IsEditModeActive || (!app.model.Slots[((int)Id)].Active && app.model.IsShortTermBonusActive));
+            _ingameLockedSateTr.gameObject.SetActive((app.model.Slots[((int)Id)].Locked && !app.model.Slots[(int)Id].IsActive) || app.model.IsEditModeActive || (!app.model.Slots[((int)Id)].IsActive && app.model.IsShortTermBonusActive));
         }
 
     }
@@ -155,7 +155,7 @@ public class SlotView : View<Game>
     {
         // Edit visuals appear only on active slots, while updateActiveState hides the active
         // visuals in edit mode, so the two never show together.
-        bool value = app.model.IsEditModeActive && app.model.Slots[((int)Id)].Active;
+        bool value = app.model.IsEditModeActive && app.model.Slots[((int)Id)].IsActive;
 
         EditStateGO.SetActive(value);
         _ingameEditStateTr.gameObject.SetActive(value);
@@ -175,8 +175,8 @@ public class SlotView : View<Game>
         }
         else
         {
-            UnlockedStateGO.SetActive(!app.model.Slots[((int)Id)].Locked && !app.model.Slots[((int)Id)].Active && !app.model.IsResetSlotsModeActive);
-            _ingameUnlockedStateTr.gameObject.SetActive(!app.model.Slots[((int)Id)].Locked && !app.model.Slots[((int)Id)].Active && !app.model.IsResetSlotsModeActive);
+            UnlockedStateGO.SetActive(!app.model.Slots[((int)Id)].Locked && !app.model.Slots[((int)Id)].IsActive && !app.model.IsResetSlotsModeActive);
+            _ingameUnlockedStateTr.gameObject.SetActive(!app.model.Slots[((int)Id)].Locked && !app.model.Slots[((int)Id)].IsActive && !app.model.IsResetSlotsModeActive);
 
         }
     }

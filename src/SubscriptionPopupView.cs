@@ -35,6 +35,7 @@ public class SubscriptionPopupView : PopUpView
         // Both texts replace the price placeholder after each localization pass.
         TMPPrice.GetComponent<TextLocalization>().PostProcessText = setPrice;
         TMPDisclaimer.GetComponent<TextLocalization>().PostProcessText = setPrice;
+        addListeners();
     }
 
     void OnEnable()
