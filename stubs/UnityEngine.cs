@@ -281,9 +281,12 @@ namespace UnityEngine
 
     public sealed class Camera : Behaviour
     {
-        public float aspect = 16f / 9f;
+        float? _aspect;
         public float orthographicSize = 5f;
         public int pixelWidth = 1080, pixelHeight = 1920;
+
+        /// <summary>The screen's width over its height unless set.</summary>
+        public float aspect { get { return _aspect ?? (float)pixelWidth / pixelHeight; } set { _aspect = value; } }
 
         public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
 
