@@ -33,7 +33,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return !IsNull(o); }
         public override bool Equals(object other) { return ReferenceEquals(this, other); }
         public override int GetHashCode() { return base.GetHashCode(); }
-        public override string ToString() { return name; }
     }
 
     public sealed class GameObject : Object
@@ -78,25 +77,22 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponents<T>() { return Collect<T>(true, false, true).ToArray(); }
-
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
-            var all = Collect<T>(includeInactive, true, true);
+            var all = Collect<T>(includeInactive, true);
             return all.Count > 0 ? all[0] : default(T);
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return Collect<T>(includeInactive, true, true).ToArray(); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return Collect<T>(includeInactive, true).ToArray(); }
 
         /// <summary>The object asked is always searched; its children only when active, unless inactive ones are included.</summary>
-        List<T> Collect<T>(bool includeInactive, bool deep, bool asked)
+        List<T> Collect<T>(bool includeInactive, bool asked)
         {
             var found = new List<T>();
             if (!asked && !includeInactive && !activeInHierarchy && !_isAsset) return found;
             foreach (var c in _components) if (c is T t && !c._destroyed) found.Add(t);
-            if (deep)
-                foreach (var child in transform._children.ToArray())
-                    found.AddRange(child.gameObject.Collect<T>(includeInactive, true, false));
+            foreach (var child in transform._children.ToArray())
+                found.AddRange(child.gameObject.Collect<T>(includeInactive, false));
             return found;
         }
     }
@@ -122,7 +118,7 @@ namespace UnityEngine
 
         public Vector3 localPosition { get { return _localPosition; } set { _localPosition = value; } }
         public Vector3 localScale { get { return _localScale; } set { _localScale = value; } }
-        public Vector3 eulerAngles { get { return _eulerAngles; } set { _eulerAngles = value; } }
+        public Vector3 eulerAngles { get { return _eulerAngles; } }
 
         /// <summary>World position: the parents' positions added up (the stand-in has no rotation or scale of space).</summary>
         public Vector3 position
@@ -179,7 +175,7 @@ namespace UnityEngine
     }
 
     public class YieldInstruction { }
-    public sealed class Coroutine : YieldInstruction { internal IEnumerator Routine; }
+    public sealed class Coroutine : YieldInstruction { }
 
     public sealed class WaitForSeconds : YieldInstruction
     {
@@ -198,14 +194,12 @@ namespace UnityEngine
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-        public override string ToString() { return "(" + x + ", " + y + ")"; }
     }
 
     public struct Vector3
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
         public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
@@ -219,7 +213,6 @@ namespace UnityEngine
         public float r, g, b, a;
         public Color(float r, float g, float b, float a = 1f) { this.r = r; this.g = g; this.b = b; this.a = a; }
         public static Color white { get { return new Color(1, 1, 1, 1); } }
-        public override string ToString() { return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")"; }
     }
 
     public struct Rect
@@ -235,7 +228,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }

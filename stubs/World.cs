@@ -111,7 +111,7 @@ namespace UnityEngine
             {
                 if (!(pair.Key is Component from)) continue;
                 foreach (var f in SerializedFields(from.GetType()))
-                    f.SetValue(pair.Value, Remap(f.GetValue(from), f.FieldType, map));
+                    f.SetValue(pair.Value, Remap(f.GetValue(from), map));
             }
             ApplyActiveStates(Tree(clone).Select(g => (g, false)).ToList());
             return clone;
@@ -129,14 +129,14 @@ namespace UnityEngine
             return to;
         }
 
-        static object Remap(object value, Type type, Dictionary<Object, Object> map)
+        static object Remap(object value, Dictionary<Object, Object> map)
         {
             if (value is Object o) { Object m; return map.TryGetValue(o, out m) ? m : o; }
             if (value is Events.UnityEventBase) return Activator.CreateInstance(value.GetType());
             if (value is Array a && value.GetType().GetElementType().IsSubclassOf(typeof(Object)))
             {
                 var copy = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
-                for (int i = 0; i < a.Length; i++) copy.SetValue(Remap(a.GetValue(i), null, map), i);
+                for (int i = 0; i < a.Length; i++) copy.SetValue(Remap(a.GetValue(i), map), i);
                 return copy;
             }
             return value;
@@ -213,7 +213,7 @@ namespace UnityEngine
             var running = new Running { Owner = owner, Routine = routine };
             _coroutines.Add(running);
             Step(running);
-            return new Coroutine { Routine = routine };
+            return new Coroutine();
         }
 
         internal static void StopCoroutine(MonoBehaviour owner, IEnumerator routine)
