@@ -31,6 +31,7 @@ public class DailyTasksPopupView : PopUpView
 
         _txtTitle = TitleGO.GetComponentInChildren<TextMeshProUGUI>();
         _btnClose = CloseGO.GetComponent<Button>();
+        _btnClose.onClick.AddListener(onClosePressed);
 
         var title = TitleGO.transform;
         var rectT = (RectTransform)transform.parent;

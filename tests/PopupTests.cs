@@ -205,8 +205,8 @@ public class PopupTests : GameTest
         Assert.True(Model.IsUIActive && popup.TitleGO.activeSelf);
         Assert.Equal(Game.view.transform, popup.TitleGO.transform.parent);
         Assert.Equal(new[] { 0, 1, 2 }, popup.ContentGridGO.GetComponentsInChildren<DailyTaskItemView>().Select(i => i.SlotId));
-        popup.Hide();
-        Assert.False(popup.TitleGO.activeSelf);
+        Press("PopUpContainer/DailyTasksPopup/Close");
+        Assert.False(popup.gameObject.activeSelf || popup.TitleGO.activeSelf || Model.IsPopupDisplayed || Tint.activeSelf);
         Messenger.Broadcast("complete.task", 1);
         Assert.True(dot.activeSelf);
     }
