@@ -69,6 +69,7 @@ public class PopUpView : View<Game>
 
     public void Hide()
     {
+        app.model.IsPopupDisplayed = false;
         hide();
     }
 
@@ -78,7 +79,6 @@ public class PopUpView : View<Game>
     protected virtual void hide()
     {
         gameObject.SetActive(false);
-        app.model.IsPopupDisplayed = false;
         if (!app.view.GachaView.gameObject.activeSelf)
             app.view.PopUpContainerView.HideTintImage();
     }

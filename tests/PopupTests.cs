@@ -168,8 +168,15 @@ public class PopupTests : GameTest
         Assert.True(popup.SubmitContainerGO.activeSelf);
         Model.IsUIActive = false;
         Press("PopUpContainer/AnimalLevelUpPopup/SubmitContainer/Submit");
-        Assert.False(popup.gameObject.activeSelf || gacha.ShiftedUp);
+        Assert.False(popup.gameObject.activeSelf || gacha.ShiftedUp || Model.IsPopupDisplayed);
         Assert.True(Model.IsUIActive && Tint.activeSelf);
+
+        // Once the gacha is submitted too, the HUD buttons come back.
+        for (int i = 0; i < 4; i++)
+            Press("Gacha/BGTint");
+        Engine.Run(0.3f);
+        Assert.False(gacha.gameObject.activeSelf || Model.IsPopupDisplayed);
+        Assert.Equal(0f, Find("HUD/SubscriptionButton").transform.localPosition.y);
     }
 
     [Fact]
