@@ -97,6 +97,7 @@ public class ShopInAppItemView : View<Game>
 
     private void OnDestroy()
     {
+        removeListeners();
     }
 
     //-- public

@@ -33,6 +33,15 @@ public class ShopTests : GameTest
         locale.CurrentLocalization = SystemLanguage.English;
         Assert.Same(locale.DefaultFontAsset, caption.font);
 
+        // A destroyed item no longer answers locale changes; a live one does.
+        var live = Scene.Add("ShopInAppItem", Find("Shop").transform).transform;
+        live.GetComponent<ShopInAppItemView>().Init(offer);
+        Object.Destroy(item.gameObject);
+        Engine.Frame();
+        locale.CurrentLocalization = SystemLanguage.ChineseSimplified;
+        Assert.Equal("600 crystals", caption.text);
+        Assert.Equal("600颗水晶", live.Find("Caption").GetComponent<TMPro.TMP_Text>().text);
+
         // Before the store answers, a Chinese price is drawn with the Chinese font.
         Engine.Reset();
         LocalizationManager.Instance.CurrentLocalization = SystemLanguage.ChineseSimplified;
