@@ -9,10 +9,16 @@ public class WorldTests : GameTest
 {
     static readonly string[] SlotParts = { "Ingame/Active", "Ingame/Locked", "Ingame/Unlocked", "Ingame/Edit", "Active", "Locked", "Edit", "Unlocked" };
 
+    /// <summary>A part of slot i: "Ingame/..." lies in its in-game object beside the panel, the rest in the panel.</summary>
+    static string SlotPart(int i, string part)
+    {
+        return part.StartsWith("Ingame/") ? "Slots/Ingame" + i + part.Substring(6) : "Slots/Slot" + i + "/" + part;
+    }
+
     /// <summary>The state objects showing on the first three slots.</summary>
     static string SlotStates()
     {
-        return string.Join(" | ", Enumerable.Range(0, 3).Select(i => string.Join(" ", SlotParts.Where(p => Find("Slots/Slot" + i + "/" + p).activeSelf))));
+        return string.Join(" | ", Enumerable.Range(0, 3).Select(i => string.Join(" ", SlotParts.Where(p => Find(SlotPart(i, p)).activeSelf))));
     }
 
     static T Get<T>(string path) { return Find(path).GetComponent<T>(); }
@@ -35,7 +41,7 @@ public class WorldTests : GameTest
 
         Get<SlotView>("Slots/Slot1").Init(4);
         Get<SlotView>("Slots/Slot2").Init();
-        System.Func<int, string> animal = i => string.Join(" ", new[] { "Ingame/Active/AnimalName", "Edit/AnimalName", "Edit/Level" }.Select(p => Text("Slots/Slot" + i + "/" + p)));
+        System.Func<int, string> animal = i => string.Join(" ", new[] { "Ingame/Active/AnimalName", "Edit/AnimalName", "Edit/Level" }.Select(p => Text(SlotPart(i, p))));
         Assert.Equal(4, Model.Slots[1].AnimalId);
         Assert.Equal("Parrot Parrot 1", animal(1));
         Assert.Equal(2, Model.Slots[2].AnimalId);
@@ -43,8 +49,10 @@ public class WorldTests : GameTest
 
         Get<SlotView>("Slots/Slot0").Hide();
         Assert.False(Find("Slots/Slot0").activeSelf);
-        Assert.True(Find("Slots/Slot0/Ingame/Locked").activeSelf && !Find("Slots/Slot0/Ingame/Active").activeSelf);
+        Assert.True(Find("Slots/Ingame0/Locked").activeInHierarchy && !Find("Slots/Ingame0/Active").activeInHierarchy);
         Assert.Equal("Idle", Get<Animator>("Slots/Slot0/Active").PlayedState);
+        Get<SlotView>("Slots/Slot0").Show();
+        Assert.True(Find("Slots/Slot0").activeSelf && Find("Slots/Ingame0").activeInHierarchy);
     }
 
     [Fact]
@@ -71,8 +79,8 @@ public class WorldTests : GameTest
     public void ClickingAnUnlockedSlotBaseRaisesItsEvent()
     {
         int clicks = 0;
-        Get<UnlockedSlotBaseView>("Slots/Slot1/Ingame/Unlocked").OnSlotBaseClicked.AddListener(() => clicks++);
-        Engine.Click(Find("Slots/Slot1/Ingame/Unlocked"));
+        Get<UnlockedSlotBaseView>("Slots/Ingame1/Unlocked").OnSlotBaseClicked.AddListener(() => clicks++);
+        Engine.Click(Find("Slots/Ingame1/Unlocked"));
         Assert.Equal(1, clicks);
     }
 
