@@ -17,9 +17,10 @@ public static class Scene
         {
             var slot = Add("Slot", game.view.transform.Find("Slots"));
             slot.name = "Slot" + i;
-            slot.GetComponent<SlotView>().Id = (uint)i;
+            var view = slot.GetComponent<SlotView>();
+            view.Id = (uint)i;
             // The in-game object is a world object beside the slot's menu panel.
-            var ingame = slot.GetComponent<SlotView>().IngameGO.transform;
+            var ingame = view.IngameGO.transform;
             ingame.SetParent(slot.transform.parent, false);
             ingame.name = "Ingame" + i;
         }
