@@ -79,6 +79,7 @@ public class PopUpView : View<Game>
     protected virtual void hide()
     {
         gameObject.SetActive(false);
+        app.model.IsPopupDisplayed = false;
         if (!app.view.GachaView.gameObject.activeSelf)
             app.view.PopUpContainerView.HideTintImage();
     }

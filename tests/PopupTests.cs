@@ -276,7 +276,7 @@ public class PopupTests : GameTest
         Engine.Run(2.4f);
         Assert.True(popup.gameObject.activeSelf);
         Engine.Run(0.15f);
-        Assert.False(popup.gameObject.activeSelf);
+        Assert.False(popup.gameObject.activeSelf || Model.IsPopupDisplayed);
         Assert.Equal(new[] { "add.gacha.package 1" }, Notified);
 
         Model.GuarantiedPackageFromAnyBoost = false;
