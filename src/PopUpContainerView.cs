@@ -49,8 +49,7 @@ public class PopUpContainerView : View<Game>
 		var s = _popUpList.FindAll(t => t.PrefabName == prefabName);
 		foreach(var g in s)
 		{
-			// Detaches every child of the container, not only the pop-up being destroyed.
-			transform.DetachChildren();
+			g.PopupViewTransorm.SetParent(null);
 			Destroy(g.PopupViewTransorm.gameObject);
 		}
 		_popUpList.RemoveAll(t => t.PrefabName == prefabName);

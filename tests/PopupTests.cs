@@ -51,9 +51,12 @@ public class PopupTests : GameTest
         Assert.False(Game.view.GachaView.ShiftedUp);
         Assert.True(Tint.activeSelf);
 
+        var other = ShowPopup<ResetHintPopupView>("ResetHintPopup");
         container.DestroyPopup("ResetNotifyPopup");
         Engine.Frame();
         Assert.True(popup == null);
+        Assert.True(Tint.transform.parent == container.transform && other.transform.parent == container.transform);
+        Assert.NotNull(ShowPopup<ResetNotifyPopupView>("ResetNotifyPopup"));
     }
 
     [Fact]
