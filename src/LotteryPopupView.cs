@@ -202,9 +202,9 @@ public class LotteryPopupView : PopUpView
 			totalWeights += reward.Weight;
 		}
 
-		// Integer draw in [1, total); with weights 5 and 5, values 1..9 give the first reward for
-		// 1..4 and the second for 5..9.
-		int randValue = UnityEngine.Random.Range(1, (int)totalWeights);
+		// Integer draw in [0, total); with weights 5 and 5, values 0..9 give the first reward for
+		// 0..4 and the second for 5..9.
+		int randValue = UnityEngine.Random.Range(0, (int)totalWeights);
 		float threshold = 0;
 
 		foreach (LotteryRewardData reward in app.model.LotteryRewards)

@@ -38,7 +38,7 @@ public class ShopSoftCurrencyLotteryItemView : View<Game>
 	{
 		// Affordability is recomputed each frame, so all four buttons turn on or off as the
 		// currency changes.
-		_btnGO.interactable = _btnItemIcon.interactable = _btnPanel.interactable = _btnSubmit.interactable = app.model.SoftVale > nextItemCost();
+		_btnGO.interactable = _btnItemIcon.interactable = _btnPanel.interactable = _btnSubmit.interactable = app.model.SoftVale >= nextItemCost();
 	}
 
 	void OnEnable()

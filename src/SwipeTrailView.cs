@@ -34,7 +34,7 @@ public class SwipeTrailView : View<Game>
                 _particleSystem.Play();
             }
 
-            if (Input.touches[Id].phase == TouchPhase.Ended && _particleSystem.isPlaying)
+            if ((Input.touches[Id].phase == TouchPhase.Ended || Input.touches[Id].phase == TouchPhase.Canceled) && _particleSystem.isPlaying)
             {
                 _particleSystem.Stop();
             }
