@@ -76,7 +76,7 @@ public class AnimalLevelUppopupView : PopUpView
     {
         // Undoes the ShiftUp done in ShowMessage before the dashboard is shown.
         app.view.GachaView.ShiftDown();
-        app.view.ShowDushboard();
+        app.view.ShowDashboard();
         base.onSubmitPressed();
     }
     #endregion

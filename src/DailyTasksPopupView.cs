@@ -68,6 +68,6 @@ public class DailyTasksPopupView : PopUpView
         Messenger.Broadcast("daily.tasks.opened");
         base.ShowMessage();
         // The dashboard is shown every time the tasks popup opens.
-        app.view.ShowDushboard();
+        app.view.ShowDashboard();
     }
 }

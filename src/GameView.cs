@@ -12,7 +12,7 @@ public class GameView : View<Game>
     public SlotHintContainerView SlotHintContainerView { get { return GetComponentInChildren<SlotHintContainerView>(true); } }
     public GameObject PopupTintImageGO { get { return PopUpContainerView.TintImageGO; } }
 
-    public void ShowDushboard()
+    public void ShowDashboard()
     {
         app.model.IsUIActive = true;
     }
@@ -25,7 +25,7 @@ public class GameView : View<Game>
     public void HideGachaView()
     {
         HideTint();
-        ShowDushboard();
+        ShowDashboard();
     }
 
     public void PlayAddPackageAnimation(bool withHint)

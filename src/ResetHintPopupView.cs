@@ -61,7 +61,7 @@ public class ResetHintPopupView : PopUpView
         {
             app.view.GachaView.ShiftDown();
         }
-        app.view.ShowDushboard();
+        app.view.ShowDashboard();
         base.onClosePressed();
     }
 
@@ -78,6 +78,6 @@ public class ResetHintPopupView : PopUpView
         {
             app.view.GachaView.ShiftDown();
         }
-        app.view.ShowDushboard();
+        app.view.ShowDashboard();
     }
 }

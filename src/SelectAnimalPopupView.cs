@@ -135,7 +135,7 @@ public class SelectAnimalPopupView : PopUpView
 
 	protected override void onSubmitPressed()
 	{
-		app.view.ShowDushboard();
+		app.view.ShowDashboard();
 		base.onSubmitPressed();
 	}
 }
