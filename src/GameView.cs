@@ -31,6 +31,6 @@ public class GameView : View<Game>
     public void PlayAddPackageAnimation(bool withHint)
     {
         if (withHint)
-            StartCoroutine(SlotHintContainerView.ShowPackagetHint());
+            StartCoroutine(SlotHintContainerView.ShowPackageHint());
     }
 }

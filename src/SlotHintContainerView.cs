@@ -27,58 +27,58 @@ public class SlotHintContainerView : View<Game> {
     /// </summary>
     public  IEnumerator ShowSlotHint(uint slotId, UnitNuberBonusData data)
     {
-        GameObject _hint = Instantiate(Resources.Load(_prefabName)) as GameObject;
-        _hint.transform.SetParent(transform,false);
+        GameObject hint = Instantiate(Resources.Load(_prefabName)) as GameObject;
+        hint.transform.SetParent(transform,false);
 
         // Wait one frame after parenting before the view is initialised and shown.
         yield return null;
 
-        SlotHintView _hintView = _hint.GetComponent<SlotHintView>();
-        _hintView.Init((int)slotId, data);
+        SlotHintView hintView = hint.GetComponent<SlotHintView>();
+        hintView.Init((int)slotId, data);
 
-        StartCoroutine(_hintView.Show());
+        StartCoroutine(hintView.Show());
 
-        _hints.Add(_hintView);
+        _hints.Add(hintView);
 
         // The list works as a queue. A fourth hint removes the one at index 0, so the count goes
         // back to 3.
         if(_hints.Count>3)
         {
-            SlotHintView _old = _hints[0];
+            SlotHintView oldHint = _hints[0];
             _hints.RemoveAt(0);
             // A hint that has already destroyed itself compares equal to null through Unity's
             // overloaded operator, so it is skipped here.
-            if (_old != null)
+            if (oldHint != null)
             {
-                _old.DestroyGO();
+                oldHint.DestroyGO();
             }
         }
         
         yield return null;
     }
 
-    public IEnumerator ShowPackagetHint()
+    public IEnumerator ShowPackageHint()
     {
         // A package hint is added only when three or fewer hints are listed, then trimmed to three
         // like slot hints.
         if (_hints.Count <= 3)
         {
-            GameObject _hint = Instantiate(Resources.Load("PackageHint")) as GameObject;
-            _hint.transform.SetParent(transform, false);
+            GameObject hint = Instantiate(Resources.Load("PackageHint")) as GameObject;
+            hint.transform.SetParent(transform, false);
 
             yield return null;
 
-            SlotHintView _hintView = _hint.GetComponent<SlotHintView>();
-            StartCoroutine(_hintView.Show());
-            _hints.Add(_hintView);
+            SlotHintView hintView = hint.GetComponent<SlotHintView>();
+            StartCoroutine(hintView.Show());
+            _hints.Add(hintView);
 
             if (_hints.Count > 3)
             {
-                SlotHintView _old = _hints[0];
+                SlotHintView oldHint = _hints[0];
                 _hints.RemoveAt(0);
-                if (_old != null)
+                if (oldHint != null)
                 {
-                    _old.DestroyGO();
+                    oldHint.DestroyGO();
                 }
             }
         }

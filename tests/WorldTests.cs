@@ -70,7 +70,7 @@ public class WorldTests : GameTest
         Engine.Run(3f);
         Assert.Equal(0, hints.transform.childCount);
 
-        hints.StartCoroutine(hints.ShowPackagetHint());
+        hints.StartCoroutine(hints.ShowPackageHint());
         Engine.Frame();
         Assert.Equal("A new package is waiting!", Text("SlotHints/PackageHint/Message"));
     }
