@@ -24,7 +24,7 @@ public class LevelUpHintView : View<Game>
         _txtLevel = LevelGO.GetComponent<TextMeshProUGUI>();
         _animator = gameObject.GetComponent<Animator>();
 
-        // Cache the rank text's own material so updateLocasle can restore it after a switch away
+        // Cache the rank text's own material so updateLocale can restore it after a switch away
         // from the Chinese font.
         _txtRankMat = _txtRank.fontMaterial;
 
@@ -42,7 +42,7 @@ public class LevelUpHintView : View<Game>
 
     private IEnumerator show()
     {
-        updateLocasle();
+        updateLocale();
         _txtRank.text = Localization.LocalizationManager.Instance.GetLocalizedValue(app.model.PlayerRank);
         _txtLevel.text = "+" + app.model.LevelUpHardCurrencyBonus.ToString();
         gameObject.SetActive(true);
@@ -58,7 +58,7 @@ public class LevelUpHintView : View<Game>
         app.model.IsLevelGained = true;
     }
 
-    private void updateLocasle()
+    private void updateLocale()
     {
         // The font asset and material are swapped as a pair, so each language keeps a matching
         // atlas and material.

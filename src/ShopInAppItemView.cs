@@ -22,7 +22,7 @@ public class ShopInAppItemView : View<Game>
 
     private uint                        _id;
     private float                       _price;
-    private double                      _hardCurrenceBonus;
+    private double                      _hardCurrencyBonus;
     private string                      _description;
     private string                      _bundle;
     private string                      _storeId;
@@ -50,7 +50,7 @@ public class ShopInAppItemView : View<Game>
     }
 
     public double HardCurrencyBonus {
-        get{ return _hardCurrenceBonus;}
+        get{ return _hardCurrencyBonus;}
     }
 
     public string Description
@@ -107,7 +107,7 @@ public class ShopInAppItemView : View<Game>
         _id = data.Id;
         _description = data.Description;
         _price = data.Price;
-        _hardCurrenceBonus = data.HardCurrency;
+        _hardCurrencyBonus = data.HardCurrency;
         _bundle = data.Bundle;
         _storeId = data.StoreId;
     }
@@ -146,27 +146,27 @@ public class ShopInAppItemView : View<Game>
         Cristals600GO.SetActive(false);
         Cristals200GO.SetActive(false);
 
-        if (_hardCurrenceBonus == 1500)
+        if (_hardCurrencyBonus == 1500)
         {
             Cristals1500GO.SetActive(true);
         }
 
-        if (_hardCurrenceBonus == 12000)
+        if (_hardCurrencyBonus == 12000)
         {
             Cristals12000GO.SetActive(true);
         }
 
-        if (_hardCurrenceBonus == 4000)
+        if (_hardCurrencyBonus == 4000)
         {
             Cristals4000GO.SetActive(true);
         }
 
-        if (_hardCurrenceBonus == 600)
+        if (_hardCurrencyBonus == 600)
         {
             Cristals600GO.SetActive(true);
         }
 
-        if (_hardCurrenceBonus == 200)
+        if (_hardCurrencyBonus == 200)
         {
             Cristals200GO.SetActive(true);
         }

@@ -15,7 +15,7 @@ public class SlotView : View<Game>
     public GameObject UnlockedStateGO;
 
     Transform _ingameActiveStateTr;
-    Transform _ingameLockedSateTr;
+    Transform _ingameLockedStateTr;
     Transform _ingameUnlockedStateTr;
     Transform _ingameEditStateTr;
 
@@ -38,7 +38,7 @@ public class SlotView : View<Game>
     void Start()
     {
         _ingameActiveStateTr = IngameGO.transform.Find("Active");
-            _ingameLockedSateTr= IngameGO.transform.Find("Locked");
+            _ingameLockedStateTr= IngameGO.transform.Find("Locked");
             _ingameUnlockedStateTr = IngameGO.transform.Find("Unlocked");
         _ingameEditStateTr = IngameGO.transform.Find("Edit");
 
@@ -138,7 +138,7 @@ public class SlotView : View<Game>
         // hidden.
         if(app.model.IsResetSlotsModeActive)
         {
-            _ingameLockedSateTr.gameObject.SetActive(!app.model.Slots[((int)Id)].IsActive);
+            _ingameLockedStateTr.gameObject.SetActive(!app.model.Slots[((int)Id)].IsActive);
             LockedStateGO.SetActive(false);
         }
         else
@@ -146,7 +146,7 @@ public class SlotView : View<Game>
             LockedStateGO.SetActive((app.model.Slots[((int)Id)].Locked || app.model.IsEditModeActive || app.model.IsResetSlotsModeActive) && !app.model.Slots[((int)Id)].IsActive);
             // The in-game lock also covers inactive slots during the short-term bonus, which the
             // menu lock panel ignores.
-            _ingameLockedSateTr.gameObject.SetActive((app.model.Slots[((int)Id)].Locked && !app.model.Slots[(int)Id].IsActive) || app.model.IsEditModeActive || (!app.model.Slots[((int)Id)].IsActive && app.model.IsShortTermBonusActive));
+            _ingameLockedStateTr.gameObject.SetActive((app.model.Slots[((int)Id)].Locked && !app.model.Slots[(int)Id].IsActive) || app.model.IsEditModeActive || (!app.model.Slots[((int)Id)].IsActive && app.model.IsShortTermBonusActive));
         }
 
     }

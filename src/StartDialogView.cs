@@ -78,13 +78,13 @@ public class StartDialogView : View<Game>
 			break;
 		// Step 4 starts the exit; later steps match no case and do nothing.
 		case 4:
-			StartCoroutine(playExitAnimaion());
+			StartCoroutine(playExitAnimation());
 			break;
 		}
 	}
-	/// <summary>	Executes the exit animaion operation. </summary>
+	/// <summary>	Executes the exit animation operation. </summary>
 	/// <returns>	An IEnumerator. </returns>
-	IEnumerator playExitAnimaion()
+	IEnumerator playExitAnimation()
 	{
 		_animator.Play ("exit");
 
