@@ -15,7 +15,7 @@ public class ShopHardCurrencyLotteryView : View<Game>
     private Button _btnSubmit;
     private Button _btnPanel;
     private TMPro.TextMeshProUGUI  _txtCost;
-    private Button _btnGO;
+    private Button _btnBg;
     private Button _btnItemIcon;
 
 
@@ -24,7 +24,7 @@ public class ShopHardCurrencyLotteryView : View<Game>
         _btnSubmit = SubmitGO.GetComponent<Button>();
         _btnPanel = GetComponent<Button>();
         _txtCost = CostGO.GetComponent<TMPro.TextMeshProUGUI>();
-        _btnGO = BgGo.GetComponent<Button>();
+        _btnBg = BgGo.GetComponent<Button>();
         _btnItemIcon = ItemIconGO.GetComponent<Button>();
 
         // Id indexes LotteryHardCurrencyShop; the same entry's HardCurrency is the shown cost and
@@ -44,7 +44,7 @@ public class ShopHardCurrencyLotteryView : View<Game>
         _btnPanel.onClick.AddListener(onSubmitPressed);
         _btnSubmit.onClick.AddListener(onSubmitPressed);
         _btnItemIcon.onClick.AddListener(onSubmitPressed);
-        _btnGO.onClick.AddListener(onSubmitPressed);
+        _btnBg.onClick.AddListener(onSubmitPressed);
     }
 
     private void removeListeners()
@@ -52,7 +52,7 @@ public class ShopHardCurrencyLotteryView : View<Game>
         _btnPanel.onClick.RemoveAllListeners();
         _btnSubmit.onClick.RemoveAllListeners();
         _btnItemIcon.onClick.RemoveAllListeners();
-        _btnGO.onClick.RemoveAllListeners();
+        _btnBg.onClick.RemoveAllListeners();
     }
 
     /// <summary>

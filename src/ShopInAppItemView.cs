@@ -17,7 +17,7 @@ public class ShopInAppItemView : View<Game>
     public GameObject                   BgGo;
     public GameObject                   ItemIconGO;
 
-    private Button                      _btnGO;
+    private Button                      _btnBg;
     private Button                      _btnItemIcon;
 
     private uint                        _id;
@@ -83,7 +83,7 @@ public class ShopInAppItemView : View<Game>
         _btnItem = gameObject.GetComponent<Button>();
         _btnSubmit = SubmitGO.GetComponent<Button>();
 
-        _btnGO = BgGo.GetComponent<Button>();
+        _btnBg = BgGo.GetComponent<Button>();
         _btnItemIcon = ItemIconGO.GetComponent<Button>();
 
         _animator = gameObject.GetComponent<Animator>();

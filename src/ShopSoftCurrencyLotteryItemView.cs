@@ -15,7 +15,7 @@ public class ShopSoftCurrencyLotteryItemView : View<Game>
 	private Button _btnSubmit;
 	private TextMeshProUGUI _txtItemCost;
 	private Button _btnPanel;
-	private Button _btnGO;
+	private Button _btnBg;
 	private Button _btnItemIcon;
 
 	private BigDouble _currentPackageCost;
@@ -25,7 +25,7 @@ public class ShopSoftCurrencyLotteryItemView : View<Game>
 		_btnSubmit = SubmitGO.GetComponent<Button>();
 		_txtItemCost = ItemCostGO.GetComponent<TextMeshProUGUI>();
 		_btnPanel = GetComponent<Button>();
-		_btnGO = BgGo.GetComponent<Button>();
+		_btnBg = BgGo.GetComponent<Button>();
 		_btnItemIcon = ItemIconGO.GetComponent<Button>();
 	}
 
@@ -38,7 +38,7 @@ public class ShopSoftCurrencyLotteryItemView : View<Game>
 	{
 		// Affordability is recomputed each frame, so all four buttons turn on or off as the
 		// currency changes.
-		_btnGO.interactable = _btnItemIcon.interactable = _btnPanel.interactable = _btnSubmit.interactable = app.model.SoftVale >= nextItemCost();
+		_btnBg.interactable = _btnItemIcon.interactable = _btnPanel.interactable = _btnSubmit.interactable = app.model.SoftVale >= nextItemCost();
 	}
 
 	void OnEnable()
@@ -62,7 +62,7 @@ public class ShopSoftCurrencyLotteryItemView : View<Game>
 	{
 		_btnSubmit.onClick.AddListener(onSubmitPressed);
 		_btnPanel.onClick.AddListener(onSubmitPressed);
-		_btnGO.onClick.AddListener(onSubmitPressed);
+		_btnBg.onClick.AddListener(onSubmitPressed);
 		_btnItemIcon.onClick.AddListener(onSubmitPressed);
 	}
 
@@ -70,7 +70,7 @@ public class ShopSoftCurrencyLotteryItemView : View<Game>
 	{
 		_btnSubmit.onClick.RemoveAllListeners();
 		_btnPanel.onClick.RemoveAllListeners();
-		_btnGO.onClick.RemoveAllListeners();
+		_btnBg.onClick.RemoveAllListeners();
 		_btnItemIcon.onClick.RemoveAllListeners();
 	}
 
