@@ -86,12 +86,12 @@ public class JukeBoxAnimationsView : MonoBehaviour
 
     public void UpdatePosition()
     {
-        var ditherybgTransform = IngamePositionGO.transform;
-        var jukeboxMask = UIButtonGO.GetComponent<RectTransform>();
-        if (jukeboxMask != null)
+        var ingamePositionTransform = IngamePositionGO.transform;
+        var buttonRectTransform = UIButtonGO.GetComponent<RectTransform>();
+        if (buttonRectTransform != null)
         {
             // Keeps the button 0.65 units above the in-game position with z forced to 0.
-            jukeboxMask.position = new Vector3(ditherybgTransform.position.x, ditherybgTransform.position.y + .65f, 0);
+            buttonRectTransform.position = new Vector3(ingamePositionTransform.position.x, ingamePositionTransform.position.y + .65f, 0);
         }
     }
 }

@@ -242,22 +242,22 @@ public class LotteryPopupView : PopUpView
 
 	int getRandomCardId()
 	{
-		List<AnimalsSettingsData> _levelUp;
-		_levelUp = new List<AnimalsSettingsData>();
+		List<AnimalsSettingsData> levelUpAnimals;
+		levelUpAnimals = new List<AnimalsSettingsData>();
 		for (int i = 0; i < app.model.AnimalsSettings.Count; i++)
 		{
 			// Only animals still short of the card count of the last gacha bonus tier are
 			// eligible.
 			if (app.model.AnimalsSettings[i].TotalCardsNumber < app.model.GachaBonusSettings[app.model.GachaBonusSettings.Count - 1].CardsNumber)
 			{
-				_levelUp.Add(app.model.AnimalsSettings[i]);
+				levelUpAnimals.Add(app.model.AnimalsSettings[i]);
 			}
 		}
 
-		if (_levelUp.Count > 0)
+		if (levelUpAnimals.Count > 0)
 		{
-			int num = UnityEngine.Random.Range(0, _levelUp.Count);
-			return _levelUp[num].Id;
+			int num = UnityEngine.Random.Range(0, levelUpAnimals.Count);
+			return levelUpAnimals[num].Id;
 		}
 
 		return -1;

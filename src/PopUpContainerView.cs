@@ -17,8 +17,8 @@ public class PopUpContainerView : View<Game>
 	public struct PopUp
 	{
 		public string PrefabName;
-		public string CallBackNotofication;
-		public Transform PopupViewTransorm;
+		public string CallBackNotification;
+		public Transform PopupViewTransform;
 	}
 
 	void Start()
@@ -38,47 +38,47 @@ public class PopUpContainerView : View<Game>
 		w.CallBackNotification = onSubmitNotification;
 		var p = new PopUp();
 		p.PrefabName = prefabName;
-		p.CallBackNotofication = onSubmitNotification;
-		p.PopupViewTransorm = g.transform;
+		p.CallBackNotification = onSubmitNotification;
+		p.PopupViewTransform = g.transform;
 		_popUpList.Add(p);
 		return p;
 	}
 
 	public void DestroyPopup(string prefabName)
 	{
-		var s = _popUpList.FindAll(t => t.PrefabName == prefabName);
-		foreach(var g in s)
+		var popups = _popUpList.FindAll(t => t.PrefabName == prefabName);
+		foreach(var popup in popups)
 		{
-			g.PopupViewTransorm.SetParent(null);
-			Destroy(g.PopupViewTransorm.gameObject);
+			popup.PopupViewTransform.SetParent(null);
+			Destroy(popup.PopupViewTransform.gameObject);
 		}
 		_popUpList.RemoveAll(t => t.PrefabName == prefabName);
 	}
 
 	public IEnumerator ShowPopup(string prefabName, string onSubmitNotification = "")
 	{
-		PopUp _popup;
+		PopUp popup;
 		if (_popUpList.FindAll(t => t.PrefabName == prefabName).Count == 0)
 		{
-			_popup = CreatePopup(prefabName, onSubmitNotification);
+			popup = CreatePopup(prefabName, onSubmitNotification);
 			// Waits one frame so the new pop-up's Start runs before ShowMessage uses the fields
 			// that Start assigns.
 			yield return null;
 		}
 		else
 		{
-			_popup = _popUpList.Find(t => t.PrefabName == prefabName);
+			popup = _popUpList.Find(t => t.PrefabName == prefabName);
 		}
-		_popup.PopupViewTransorm.GetComponent<PopUpView>().ShowMessage();
+		popup.PopupViewTransform.GetComponent<PopUpView>().ShowMessage();
 	}
 
 	public void HideAll()
 	{
 		foreach(var p in _popUpList)
 		{
-			if (p.PopupViewTransorm.gameObject.activeSelf)
+			if (p.PopupViewTransform.gameObject.activeSelf)
 			{
-				p.PopupViewTransorm.GetComponent<PopUpView>().Hide();
+				p.PopupViewTransform.GetComponent<PopUpView>().Hide();
 			}
 		}
 
