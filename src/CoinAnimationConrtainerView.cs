@@ -21,9 +21,7 @@ public class CoinAnimationConrtainerView : thelab.mvc.View<Game>
 
     void Start()
     {
-        _startPos = new Vector3(CoinAnimationsPool[0].transform.position.x, 
-                                CoinAnimationsPool[0].transform.position.y, 
-                                CoinAnimationsPool[0].transform.position.z);
+        _startPos = CoinAnimationsPool[0].transform.position;
 
         foreach (var t in CoinAnimationsPool)
         {

@@ -72,7 +72,6 @@ public class DailyRewardsButtonView : View<Game> {
 	}
 
 	private void SetHighPosition() {
-        RectTransform buttonRect = gameObject.GetComponent<RectTransform>();
         RectTransform canvasRect = app.view.gameObject.GetComponent<RectTransform>();
         Vector3 vector = transform.parent.localPosition;
 
@@ -82,7 +81,6 @@ public class DailyRewardsButtonView : View<Game> {
     }
 
     private void SetLowPosition() {
-        RectTransform buttonRect = gameObject.GetComponent<RectTransform>();
         RectTransform canvasRect = app.view.gameObject.GetComponent<RectTransform>();
         Vector3 vector = transform.parent.localPosition;
 

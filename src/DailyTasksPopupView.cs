@@ -17,7 +17,7 @@ public class DailyTasksPopupView : PopUpView
         gameObject.SetActive(false);
         _items = new List<GameObject>();
         // Exactly three task slots are built, numbered 0 to 2 through SlotId.
-        for (int index = 0; index < 3; index++)
+        for (int index = 0; index < DailyTasksConfig.TASKS_NUMBER; index++)
         {
             var dTask = UnityEngine.Object.Instantiate(DailyTaskItemPrefabGO);
             dTask.transform.parent = ContentGridGO.transform;

@@ -67,7 +67,7 @@ public class LotteryPopupView : PopUpView
 		Big.BigDouble curValue;
 		// Picks which of the three positions (0 to 2, upper bound exclusive) may hold an animal
 		// card.
-		int petCardId = UnityEngine.Random.Range(0, 3);
+		int petCardId = UnityEngine.Random.Range(0, (int)MAX_ITEMS);
 		Debug.Log("_num: " + petCardId);
 
 		for (int i = 0; i < MAX_ITEMS; i++)

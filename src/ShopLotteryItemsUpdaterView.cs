@@ -1,6 +1,5 @@
 using thelab.mvc;
 using UnityEngine;
-using thelab.mvc;
 
 public class ShopLotteryItemsUpdaterView : View<Game>
 {

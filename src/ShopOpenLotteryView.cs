@@ -2,7 +2,6 @@ using thelab.mvc;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using thelab.mvc;
 
 public class ShopOpenLotteryView : View<Game>
 {

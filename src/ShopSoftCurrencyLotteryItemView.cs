@@ -3,7 +3,6 @@ using thelab.mvc;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using thelab.mvc;
 
 public class ShopSoftCurrencyLotteryItemView : View<Game>
 {
@@ -78,8 +77,7 @@ public class ShopSoftCurrencyLotteryItemView : View<Game>
 	{
 		// The cost grows exponentially with packages bought: Multiplier * e^(PowerMultiplier *
 		// bought). For example, 100 * e^(0.1 * 10) ≈ 271.83.
-		var bInit = new BigDouble(app.model.LotterySoftCurrencyProgression.Multiplier *		                          System.Math.Pow(System.Math.E,                                                          app.model.LotterySoftCurrencyProgression.PowerMultiplier *		                       app.model.CurrentGachaPackageBought));
-		return bInit;
+		return new BigDouble(app.model.LotterySoftCurrencyProgression.Multiplier * System.Math.Pow(System.Math.E, app.model.LotterySoftCurrencyProgression.PowerMultiplier * app.model.CurrentGachaPackageBought));
 	}
 
 	private void refreshCost()

@@ -17,7 +17,7 @@ public sealed class UtilityHelper : MonoBehaviour {
         while (true) {
             // Any state other than NotReachable counts as reachable. It is re-sampled every 0.5
             // seconds, so reads can lag by that much.
-            _isNetworkReachable = Application.internetReachability == NetworkReachability.NotReachable ? false : true;
+            _isNetworkReachable = Application.internetReachability != NetworkReachability.NotReachable;
 
             yield return new WaitForSeconds(_networkCheckDelay);
         }
