@@ -75,14 +75,9 @@ namespace Big
             string format = "F" + decimals;
             if (Exponent < 15)
                 return (Mantissa * Math.Pow(10d, Exponent)).ToString(format, CultureInfo.InvariantCulture);
-            double mantissa = Math.Round(Mantissa, decimals);
-            long exponent = Exponent;
-            if (Math.Abs(mantissa) >= 10d)
-            {
-                mantissa /= 10d;
-                exponent++;
-            }
-            return mantissa.ToString(format, CultureInfo.InvariantCulture) + "e" + exponent;
+            // Rounding can reach 10, which the constructor carries into the exponent.
+            var rounded = new BigDouble(Math.Round(Mantissa, decimals), Exponent);
+            return rounded.Mantissa.ToString(format, CultureInfo.InvariantCulture) + "e" + rounded.Exponent;
         }
 
         public override string ToString() { return ToString(2); }
